@@ -2,11 +2,6 @@
 using Crestron.Logos.SplusObjects;
 using Crestron.Logos.SplusLibrary;
 using Crestron.SimplSharp;
-using Crestron.SimplSharp.CrestronIO;
-using Crestron.SimplSharpPro; 
-
-using analogway.helpers;
-using analogway.plugins;
 #endregion
 
 namespace UserModule_LIVEPREMIER_SCREENPRESETS_V2_3
