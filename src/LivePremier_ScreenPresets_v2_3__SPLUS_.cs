@@ -266,7 +266,7 @@ namespace UserModule_LIVEPREMIER_SCREENPRESETS_V2_3
                 __context__.SourceCodeLine = 205;
                 // If the location matches neither the PREVIEW nor the PROGRAM letter, for example
                 // before any T-bar state has arrived and both are empty, no output changes.
-                if ( Functions.TestForTrue  ( ( Functions.Find( SCREENTBARPOSITIONLIST [ XID] .PREVIEW , (CrestronString) RESP.dataElts[ 1 ] ))  ) ) 
+                if ( Functions.TestForTrue  ( ( Functions.Find( (Functions.TestForTrue( ISSCREEN ) ? SCREENTBARPOSITIONLIST : AUXTBARPOSITIONLIST) [ XID] .PREVIEW , (CrestronString) RESP.dataElts[ 1 ] ))  ) ) 
                     { 
                     __context__.SourceCodeLine = 207;
                     if ( Functions.TestForTrue  ( ISSCREEN )  ) 
@@ -286,7 +286,7 @@ namespace UserModule_LIVEPREMIER_SCREENPRESETS_V2_3
                 else 
                     {
                     __context__.SourceCodeLine = 212;
-                    if ( Functions.TestForTrue  ( ( Functions.Find( SCREENTBARPOSITIONLIST [ XID] .PROGRAM , (CrestronString) RESP.dataElts[ 1 ] ))  ) ) 
+                    if ( Functions.TestForTrue  ( ( Functions.Find( (Functions.TestForTrue( ISSCREEN ) ? SCREENTBARPOSITIONLIST : AUXTBARPOSITIONLIST) [ XID] .PROGRAM , (CrestronString) RESP.dataElts[ 1 ] ))  ) ) 
                         { 
                         __context__.SourceCodeLine = 214;
                         if ( Functions.TestForTrue  ( ISSCREEN )  ) 
