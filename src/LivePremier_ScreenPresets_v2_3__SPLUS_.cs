@@ -255,7 +255,7 @@ namespace UserModule_LIVEPREMIER_SCREENPRESETS_V2_3
             __context__.SourceCodeLine = 200;
             // The output carries "not modified", not "modified". It is high when the preset on
             // that output still matches its stored version.
-            ISNOTMODIFIED = (ushort) ( AnalogwayInterface.isValueFalse( RESP.value.ToString() ) ) ; 
+            ISNOTMODIFIED = (ushort) ( AnalogwayInterface.isValueTrue( RESP.value.ToString() ) ) ; 
             
             
             __context__.SourceCodeLine = 202;
