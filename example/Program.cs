@@ -23,6 +23,8 @@ for (string line; (line = Console.ReadLine()) != null; )
             module.Input( words[0] + "[" + words[1] + "]", ushort.Parse( words[2] ) );
         else if (words.Length == 1)
             module.Input( words[0], 1 );
+        else if (words.Length > 0)
+            Console.WriteLine( "type NAME, or NAME INDEX VALUE" );
     }
     catch (Exception e)
     {

@@ -39,7 +39,6 @@ namespace libAnalogway.parser
         /// <summary>Binds the handler to the template added just before.</summary>
         public CallbackFunction parserFn
         {
-            get { return templates[templates.Count - 1].handler; }
             set { templates[templates.Count - 1].handler = value; }
         }
 

@@ -145,7 +145,6 @@ namespace Crestron.Logos.SplusObjects
         internal void Invoke( Signal signal ) { handler( new SignalEventArgs( signal ) ); }
     }
 
-    [AttributeUsage( AttributeTargets.Class | AttributeTargets.Field )]
     public class SplusStructAttribute : Attribute
     {
         public SplusStructAttribute( int index, bool isStructure, bool isNvram ) { }
