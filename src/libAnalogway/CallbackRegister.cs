@@ -27,8 +27,8 @@ namespace libAnalogway.parser
 
         class Template
         {
-            public string path;
-            public bool register;
+            public string[] parts;
+            public string subscription;
             public CallbackFunction handler;
         }
 
@@ -48,20 +48,19 @@ namespace libAnalogway.parser
         /// <summary>Adds a quoted template for parsing only.</summary>
         public void addParserTemplateNoRegister( string template ) { add( template, false ); }
 
+        /// <summary>A registered template subscribes its path up to its first "_?_VAL_!_".</summary>
         void add( string template, bool register )
         {
-            templates.Add( new Template { path = template.Trim( '"' ), register = register } );
+            string path = template.Trim( '"' );
+            int end = path.IndexOf( VALUE, StringComparison.Ordinal );
+            templates.Add( new Template { parts = path.Split( '/' ), subscription = register ? (end < 0 ? path : path.Substring( 0, end )) : null } );
         }
 
-        /// <summary>Each registered template's path up to its first "_?_VAL_!_".</summary>
         internal IEnumerable<string> registeredPaths()
         {
             foreach (var template in templates)
-                if (template.register)
-                {
-                    int end = template.path.IndexOf( VALUE, StringComparison.Ordinal );
-                    yield return end < 0 ? template.path : template.path.Substring( 0, end );
-                }
+                if (template.subscription != null)
+                    yield return template.subscription;
         }
 
         /// <summary>
@@ -73,7 +72,7 @@ namespace libAnalogway.parser
             var segments = path.Split( '/' );
             foreach (var template in templates)
             {
-                var parts = template.path.Split( '/' );
+                var parts = template.parts;
                 if (template.handler == null || parts.Length != segments.Length)
                     continue;
                 var elements = new List<string>();

@@ -13,7 +13,10 @@ using System.Text.RegularExpressions;
 var table = new Dictionary<string, string>();
 foreach (var line in File.ReadAllLines( Path.Combine( AppContext.BaseDirectory, "device.txt" ) ))
     if (line.Length > 0 && !line.StartsWith( '#' ))
-        table[line[..line.IndexOf( ' ' )]] = line[(line.IndexOf( ' ' ) + 1)..];
+    {
+        var pathAndValue = line.Split( ' ', 2 );
+        table[pathAndValue[0]] = pathAndValue[1];
+    }
 var clients = new List<Client>();
 var listener = new TcpListener( IPAddress.Loopback, int.Parse( args[0] ) );
 listener.Start();
@@ -65,13 +68,14 @@ void handle( Client client, string text )
         return;
     }
     var newValue = json.RootElement.GetProperty( "value" );
+    var rawValue = newValue.GetRawText();
     if (path == "Subscriptions")
     {
         client.subscriptions = newValue.EnumerateArray().Select( prefix => prefix.GetString() ).ToArray();
         return;
     }
-    replace( path, newValue.GetRawText() );
-    if (newValue.GetRawText() != "true")
+    replace( path, rawValue );
+    if (rawValue != "true")
         return;
     var load = Regex.Match( path, @"^DeviceObject/presetBank/control/load/\$slot/@items/(\d+)/\$screen/@items/(\w+)/\$preset/@items/(\w+)/@props/xRequest$" );
     var save = Regex.Match( path, @"^DeviceObject/presetBank/control/save/\$screen/@items/\w+/\$preset/@items/\w+/\$slot/@items/(\d+)/@props/xRequest$" );
