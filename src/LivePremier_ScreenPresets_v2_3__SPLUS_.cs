@@ -671,7 +671,7 @@ namespace UserModule_LIVEPREMIER_SCREENPRESETS_V2_3
             __context__.SourceCodeLine = 357;
             // The availability lookup subtracts the offset. For example, with an offset of 10, an
             // analog value of 5 becomes preset 15, which checks slot 5.
-            if ( Functions.TestForTrue  ( ( Functions.BoolToInt ( Functions.TestForTrue  ( ( Functions.BoolToInt ( PRESETINDEX > MAXSCREENPRESET ))  ) || Functions.TestForTrue  ( ( Functions.Not( AVAILABLE_FB[ PRESETINDEX - SCREENAUXPRESETOFFSET.Value ] .Value ))  )) ))  ) 
+            if ( Functions.TestForTrue  ( ( Functions.BoolToInt ( Functions.TestForTrue  ( ( Functions.BoolToInt ( PRESETINDEX > MAXSCREENPRESET ))  ) || Functions.TestForTrue  ( ( Functions.BoolToInt ( PRESETINDEX <= SCREENAUXPRESETOFFSET.Value ))  ) || Functions.TestForTrue  ( ( Functions.Not( AVAILABLE_FB[ PRESETINDEX - SCREENAUXPRESETOFFSET.Value ] .Value ))  )) ))  ) 
                 { 
                 __context__.SourceCodeLine = 359;
                 ERR (  __context__ , "Preset is not available", "") ; 
